@@ -114,6 +114,18 @@ public class scrTitle : MonoBehaviour
 			// showing.
 			unit1Rend.sharedMaterials[1].mainTextureOffset -= new Vector2(0f, 0.15f) * Time.deltaTime;
 		}
+
+		// Touch - menu.
+		if (Input.GetMouseButtonDown(0))
+		{
+			Ray r = Camera.main.ScreenPointToRay(Input.mousePosition);
+			RaycastHit hit;
+
+			if (Physics.Raycast(r, out hit))
+			{
+				MenuSelect(hit.transform.name);
+			}
+		}
 	}
 
 
