@@ -7,11 +7,11 @@ using UnityEngine;
 public static class ExtendVector
 {
 	/// <summary>
-	/// Sets the Y axis via Vector2.
+	/// Sets the Y axis of the caller's Vector2.
 	/// </summary>
 	/// <param name="vector">Vector.</param>
 	/// <param name="y">Y.</param>
-    public static void SetY( this Vector2 vector, float y )
+    public static void SetY( this ref Vector2 vector, float y )
     {
          Vector2 temp = vector;
          temp.y = y;

@@ -34,4 +34,12 @@ public class CoreTests : SceneTest
 		Assert.Equal(1, Count("scene: sceneGame"));
 		Assert.Equal(1, Time.timeScale);
 	}
+
+	[Fact]
+	public void SetYChangesTheCallersVector()
+	{
+		var v = new Vector2(1, 2);
+		v.SetY(5);
+		Assert.Equal(5, v.y);
+	}
 }
