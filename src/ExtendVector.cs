@@ -13,9 +13,7 @@ public static class ExtendVector
 	/// <param name="y">Y.</param>
     public static void SetY( this ref Vector2 vector, float y )
     {
-         Vector2 temp = vector;
-         temp.y = y;
-         vector = temp;
+         vector.y = y;
     }
 
 }
