@@ -80,17 +80,11 @@ public class scrTitle : MonoBehaviour
 		var leli = transform.Find("KuLeli/leli/leliMesh").GetComponent<Renderer>();
 
 		// Reset.
-		var tempV2 = ku.sharedMaterials[1].mainTextureOffset;
 		// Starts the ku and leli texture frame at the origin on each load.
-		tempV2.y = 0;
-		tempV2.x = 0;
-		ku.sharedMaterials[1].mainTextureOffset = tempV2;
+		ku.sharedMaterials[1].mainTextureOffset = Vector2.zero;
 
 		// Reset.
-		var tempV3 = leli.sharedMaterials[1].mainTextureOffset;
-		tempV3.y = 0;
-		tempV3.x = 0;
-		leli.sharedMaterials[1].mainTextureOffset = tempV3;
+		leli.sharedMaterials[1].mainTextureOffset = Vector2.zero;
 	}
 
 
@@ -356,14 +350,14 @@ public class scrTitle : MonoBehaviour
 	private void ResetSharedMaterialOffset()
 	{
 		// Reset.
-		Vector2 tempV2 = titleLogoRend.sharedMaterials[0].mainTextureOffset;
-		tempV2.y = 0f;
-		titleLogoRend.sharedMaterials[0].mainTextureOffset = tempV2;
+		Vector2 logoOffset = titleLogoRend.sharedMaterials[0].mainTextureOffset;
+		logoOffset.y = 0f;
+		titleLogoRend.sharedMaterials[0].mainTextureOffset = logoOffset;
 
 		// Reset.
-		Vector2 tempV3 = unit1Rend.sharedMaterials[1].mainTextureOffset;
-		tempV3.y = 0f;
-		unit1Rend.sharedMaterials[1].mainTextureOffset = tempV3;
+		Vector2 unitOffset = unit1Rend.sharedMaterials[1].mainTextureOffset;
+		unitOffset.y = 0f;
+		unit1Rend.sharedMaterials[1].mainTextureOffset = unitOffset;
 	}
 
 

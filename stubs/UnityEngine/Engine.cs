@@ -9,6 +9,7 @@ namespace UnityEngine
 {
 	public record struct Vector2(float x, float y)
 	{
+		public static Vector2 zero => new Vector2(0, 0);
 		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
 		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
 		public override string ToString() => $"({x:0.###}, {y:0.###})";
