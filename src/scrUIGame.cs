@@ -668,7 +668,7 @@ public class scrUIGame : MonoBehaviour
 			// Split digits.
 			for  (int i = 0; i < pauseValueScore.Length; i++)
 			{
-			  pauseValueScore [i] = int.Parse (tempValue [valueScore.Length-1-i].ToString());
+			  pauseValueScore [i] = int.Parse (tempValue [pauseValueScore.Length-1-i].ToString());
 			}
 			
 			// Adjust.
